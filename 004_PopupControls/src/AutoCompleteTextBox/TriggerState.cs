@@ -1,0 +1,12 @@
+namespace PopupControls.AutoCompleteTextBox
+{
+    /// <summary>
+    /// What a trigger asks of the suggestion popup.
+    /// </summary>
+    public enum TriggerState
+    {
+        None,
+        Show,
+        Hide
+    }
+}

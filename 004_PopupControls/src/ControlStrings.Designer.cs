@@ -1,0 +1,53 @@
+namespace PopupControls {
+    /// <summary>
+    ///   A strongly-typed resource class, for looking up localized strings, etc.
+    /// </summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "2.0.0.0")]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    internal class ControlStrings {
+        
+        private static global::System.Resources.ResourceManager resourceMan;
+        
+        private static global::System.Globalization.CultureInfo resourceCulture;
+        
+        internal ControlStrings() {
+        }
+        
+        internal static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    resourceMan = new global::System.Resources.ResourceManager("PopupControls.ControlStrings", typeof(ControlStrings).Assembly);
+                }
+                return resourceMan;
+            }
+        }
+        
+        internal static global::System.Globalization.CultureInfo Culture {
+            get {
+                return resourceCulture;
+            }
+            set {
+                resourceCulture = value;
+            }
+        }
+
+        internal static string ToolTipInvalidKeyMessage {
+            get {
+                return ResourceManager.GetString("ToolTipInvalidKeyMessage", resourceCulture);
+            }
+        }
+
+        internal static string ToolTipInvalidKeyTitle {
+            get {
+                return ResourceManager.GetString("ToolTipInvalidKeyTitle", resourceCulture);
+            }
+        }
+
+        internal static string InvalidHotKey {
+            get {
+                return ResourceManager.GetString("InvalidHotKey", resourceCulture);
+            }
+        }
+    }
+}
