@@ -14,11 +14,20 @@ namespace BusinessGlossaryAnywhere
             Application.SetCompatibleTextRenderingDefault(false);
             CommonUtils.SetCurrentThreadUICulture();
             frmMain mainForm = CreateMainForm();
-            if (Settings.Instance.ShowWelcomeScreen)
-            {
-                new frmWelcome().Show();
-            }
+            ShowWelcomeScreen();
             Application.Run(mainForm);
+        }
+
+        /// <summary>
+        /// Opens the welcome screen when the settings ask for it; returns it, or null.
+        /// </summary>
+        public static frmWelcome ShowWelcomeScreen()
+        {
+            if (!Settings.Instance.ShowWelcomeScreen)
+                return null;
+            frmWelcome welcome = new frmWelcome();
+            welcome.Show();
+            return welcome;
         }
 
         /// <summary>
@@ -27,7 +36,13 @@ namespace BusinessGlossaryAnywhere
         /// </summary>
         public static frmMain CreateMainForm()
         {
-            return new frmMain(BGAutoCompleteSearch.GetSearchInterfaces(), BGAutoCompleteItemsLoader.LoadSearchValues, new BGSearchCreator());
+            frmMain mainForm = new frmMain(BGAutoCompleteSearch.GetSearchInterfaces(), BGAutoCompleteItemsLoader.LoadSearchValues, new BGSearchCreator());
+            // The window starts minimized in the tray. Setting that before it is first shown
+            // keeps its Load (MinimizeToTray) from recreating the window while it is being mapped,
+            // which Mono's X11 driver does not survive.
+            mainForm.WindowState = FormWindowState.Minimized;
+            mainForm.ShowInTaskbar = false;
+            return mainForm;
         }
     }
 }

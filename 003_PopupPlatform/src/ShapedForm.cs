@@ -174,12 +174,19 @@ namespace PopupPlatform
 			return false;	// No change in window
 		}
 
+		private bool fLoaded = false;
+
 		protected override void OnLoad(EventArgs e)
 		{
 			//
-			// Call base class
+			// Call base class. Windows raises Load once; Mono raises it again each time the
+			// window is recreated (as a ShowInTaskbar change does), so only the first is passed on.
 			//
-			base.OnLoad(e);
+			if (!fLoaded)
+			{
+				fLoaded = true;
+				base.OnLoad(e);
+			}
 
 			//
 			// Shaped forms should always be FormBorderStyle.None

@@ -35,6 +35,12 @@ namespace PopupPlatform
 
         public void SaveSettings()
         {
+            // The provider writes the whole user.config from the values it is given, and Mono
+            // hands it only the values read so far: every value is read first.
+            foreach (SettingsProperty property in Properties)
+            {
+                object value = this[property.Name];
+            }
             Save();
         }
 

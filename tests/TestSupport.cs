@@ -1,0 +1,113 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using PopupPlatform;
+
+namespace BusinessGlossaryAnywhere.Tests
+{
+    /// <summary>
+    /// Runs every test with the application data folder in a temporary folder, and gives access
+    /// to the forms' private parts.
+    /// </summary>
+    public abstract class ProgramTest : IDisposable
+    {
+        public static readonly string DataHome = Path.Combine(Path.GetTempPath(), "bga-tests-" + Guid.NewGuid().ToString("N"));
+
+        static ProgramTest()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", DataHome);
+        }
+
+        protected ProgramTest()
+        {
+            // Every test starts from the defaults, with no user.config.
+            foreach (string file in Directory.GetFiles(CommonUtils.GetApplicationDataFolder()))
+                File.Delete(file);
+            Settings.Instance.Reload();
+        }
+
+        public virtual void Dispose()
+        {
+            foreach (Form form in new System.Collections.ArrayList(Application.OpenForms))
+                ((Form)form).Dispose();
+            InputCapture.Instance.EndCapture();
+        }
+
+        public static void Pump(int milliseconds = 100)
+        {
+            DateTime until = DateTime.Now.AddMilliseconds(milliseconds);
+            do
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            } while (DateTime.Now < until);
+        }
+
+        /// <summary>
+        /// Pumps until the condition holds; false when it did not within the time.
+        /// </summary>
+        public static bool PumpUntil(Func<bool> condition, int milliseconds = 10000)
+        {
+            DateTime until = DateTime.Now.AddMilliseconds(milliseconds);
+            while (!condition())
+            {
+                if (DateTime.Now > until)
+                    return false;
+                Pump(20);
+            }
+            return true;
+        }
+
+        public static T Get<T>(object target, string name)
+        {
+            Type type = target.GetType();
+            while (type != null)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (field != null)
+                    return (T)field.GetValue(target);
+                type = type.BaseType;
+            }
+            throw new MissingFieldException(target.GetType().Name, name);
+        }
+
+        public static object Call(object target, string name, params object[] args)
+        {
+            Type type = target.GetType();
+            while (type != null)
+            {
+                MethodInfo method = type.GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (method != null)
+                    return method.Invoke(target, args);
+                type = type.BaseType;
+            }
+            throw new MissingMethodException(target.GetType().Name, name);
+        }
+
+        /// <summary>
+        /// Runs action on the first modal dialog of type T once it is open (a modal dialog blocks
+        /// its caller, so the action runs from a timer inside the dialog's loop).
+        /// </summary>
+        public static void WhenDialogOpens<T>(Action<T> action) where T : Form
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    T dialog = form as T;
+                    if (dialog != null && dialog.Visible)
+                    {
+                        timer.Dispose();
+                        action(dialog);
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+        }
+    }
+}
