@@ -34,6 +34,7 @@ namespace PopupControls.AutoCompleteTextBox
         private int fUpdateItemsInterval = 0;
         private int fMaxSearchResult = 20;
         private string fLoadError = null;
+        private bool fSelecting = false;
 
         public AutoCompleteTextBox()
         {
@@ -226,7 +227,9 @@ namespace PopupControls.AutoCompleteTextBox
             if (index < 0 || index >= fMatches.Count)
                 return;
             HidePopup();
+            fSelecting = true;
             Text = fMatches[index].GetSearchText();
+            fSelecting = false;
             SelectionStart = Text.Length;
             if (OnItemSelected != null)
                 OnItemSelected(this);
@@ -235,7 +238,8 @@ namespace PopupControls.AutoCompleteTextBox
         protected override void OnTextChanged(EventArgs e)
         {
             base.OnTextChanged(e);
-            if (!Focused && !ListVisible)
+            // Only the user's typing shows the list, not a text the program puts in the box.
+            if (fSelecting || (!Focused && !ListVisible))
                 return;
             foreach (AutoCompleteTrigger trigger in fTriggers)
                 ApplyTriggerState(trigger.OnTextChanged(Text));
