@@ -26,6 +26,7 @@ namespace BusinessGlossaryAnywhere.Tests
             foreach (string file in Directory.GetFiles(CommonUtils.GetApplicationDataFolder()))
                 File.Delete(file);
             Settings.Instance.Reload();
+            BidiTextDirection.BidiTextDir = BidiTextDirection.BIDI_DIR_LTR;
         }
 
         public virtual void Dispose()
