@@ -1,37 +1,36 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using BGAutoComplete;
 using PopupControls.AutoCompleteTextBox;
 using PopupPlatform;
 using Xunit;
 
 namespace BusinessGlossaryAnywhere.Tests
 {
-    public class AutoCompleteTests : ProgramTest
+    public class AutoCompleteTests : ServerTest
     {
-        // Records in the loader's format: name !^ abbreviation !^ alternate abbreviation !^ category.
-        public const string CACHE = "20261201*^*" +
-            "Cabinet!^!^!^Assets^<br>" +
-            "Operating Net Income!^ONI!^!^Finance^<br>" +
-            "Total Equity!^NETEQ!^!^Finance^<br>" +
-            "Nominal Effective Tax!^NET!^!^Tax^<br>" +
-            "Net Income!^NI!^!^Finance^<br>" +
-            "Network!^!^!^IT^<br>" +
-            "Net!^!^!^Finance";
+        // The glossary's terms: name | abbreviation | alternate abbreviation | category | description.
+        public const string TERMS =
+            "Cabinet|||Assets|\n" +
+            "Operating Net Income|ONI||Finance|\n" +
+            "Total Equity|NETEQ||Finance|\n" +
+            "Nominal Effective Tax|NET||Tax|\n" +
+            "Net Income|NI||Finance|\n" +
+            "Network|||IT|\n" +
+            "Net|||Finance|\n";
 
         private frmMain fMain;
         private AutoCompleteTextBox fSearch;
 
-        public AutoCompleteTests()
+        public AutoCompleteTests() : base(null, TERMS)
         {
             fMain = Program.CreateMainForm();
             fMain.Show();
             Pump();
+            // Restoring loads the welcome page; its server check switches the suggestions on
+            // and loads them from the server.
             Get<ToolStripMenuItem>(fMain, "restoreToolStripMenuItem").PerformClick();
             fSearch = Get<AutoCompleteTextBox>(fMain, "txtSearch");
-            BGAutoCompleteItemsLoader.LoadFromString(CACHE, fSearch.ItemsCache);
-            // The server check switches the suggestions on.
-            fSearch.DisablePopup = false;
+            Assert.True(PumpUntil(() => fSearch.ItemsCache.Items.Count == 7 && !fSearch.DisablePopup));
             fSearch.Focus();
             Pump();
         }

@@ -19,11 +19,11 @@ namespace BusinessGlossaryAnywhere.Tests
         protected GlossaryServer.GlossaryServer Server;
         protected string DataFolder = Path.Combine(DataHome, "server-" + Guid.NewGuid().ToString("N"));
 
-        protected ServerTest(string serverSettings = null)
+        protected ServerTest(string serverSettings = null, string terms = null)
         {
             Directory.CreateDirectory(DataFolder);
             string shipped = AppDomain.CurrentDomain.BaseDirectory;
-            File.Copy(Path.Combine(shipped, "terms.txt"), Path.Combine(DataFolder, "terms.txt"));
+            File.WriteAllText(Path.Combine(DataFolder, "terms.txt"), terms ?? File.ReadAllText(Path.Combine(shipped, "terms.txt")));
             File.WriteAllText(Path.Combine(DataFolder, "server.ini"), serverSettings ?? File.ReadAllText(Path.Combine(shipped, "server.ini")));
             TcpListener free = new TcpListener(IPAddress.Loopback, 0);
             free.Start();
