@@ -14,7 +14,8 @@ namespace BusinessGlossaryAnywhere
             Application.SetCompatibleTextRenderingDefault(false);
             CommonUtils.SetCurrentThreadUICulture();
             frmMain mainForm = CreateMainForm();
-            ShowWelcomeScreen();
+            // The welcome screen opens once the main window has gone to the tray.
+            mainForm.Shown += delegate { ShowWelcomeScreen(); };
             Application.Run(mainForm);
         }
 

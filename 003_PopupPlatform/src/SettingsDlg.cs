@@ -534,6 +534,7 @@ namespace PopupPlatform
       resources.ApplyResources(this.chkShowPreview, "chkShowPreview");
       this.chkShowPreview.Name = "chkShowPreview";
       this.chkShowPreview.UseVisualStyleBackColor = true;
+      this.chkShowPreview.CheckedChanged += new System.EventHandler(this.chkShowPreview_CheckedChanged);
       // 
       // label3
       // 
@@ -549,6 +550,7 @@ namespace PopupPlatform
       this.trackBarTransparency.Name = "trackBarTransparency";
       this.trackBarTransparency.TickStyle = System.Windows.Forms.TickStyle.None;
       this.trackBarTransparency.Value = 89;
+      this.trackBarTransparency.Scroll += new System.EventHandler(this.trackBarTransparency_Scroll);
       // 
       // gbFontSize
       // 

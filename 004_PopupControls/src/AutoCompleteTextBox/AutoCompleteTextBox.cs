@@ -424,11 +424,15 @@ namespace PopupControls.AutoCompleteTextBox
                 List<Font> fonts = new List<Font>();
                 List<int> widths = new List<int>();
                 int total = 0;
+                List<string> texts = new List<string>();
                 foreach (AutoCompleteElementTextPart part in parts)
                 {
+                    // Spaces at the ends of a part would be dropped by the measuring.
+                    string text = part.text.Replace(' ', '\u00A0');
+                    texts.Add(text);
                     FontStyle style = (part.bold ? FontStyle.Bold : 0) | (part.italic ? FontStyle.Italic : 0) | (part.underline ? FontStyle.Underline : 0);
                     Font font = new Font(e.Font.FontFamily, part.textSize > 0 ? part.textSize : e.Font.Size, style);
-                    int width = TextRenderer.MeasureText(e.Graphics, part.text, font, Size.Empty, TextFormatFlags.NoPadding | TextFormatFlags.NoPrefix).Width;
+                    int width = TextRenderer.MeasureText(e.Graphics, text, font, Size.Empty, TextFormatFlags.NoPadding | TextFormatFlags.NoPrefix).Width;
                     fonts.Add(font);
                     widths.Add(width);
                     total += width;
@@ -437,7 +441,7 @@ namespace PopupControls.AutoCompleteTextBox
                 for (int i = 0; i < parts.Count; i++)
                 {
                     Color color = selected ? SystemColors.HighlightText : parts[i].textColor;
-                    TextRenderer.DrawText(e.Graphics, parts[i].text, fonts[i], new Point(x, e.Bounds.Top + 2), color, TextFormatFlags.NoPadding | TextFormatFlags.NoPrefix);
+                    TextRenderer.DrawText(e.Graphics, texts[i], fonts[i], new Point(x, e.Bounds.Top + 2), color, TextFormatFlags.NoPadding | TextFormatFlags.NoPrefix);
                     x += widths[i];
                     fonts[i].Dispose();
                 }
