@@ -25,16 +25,22 @@ namespace BusinessGlossaryAnywhere.Tests
             string shipped = AppDomain.CurrentDomain.BaseDirectory;
             File.WriteAllText(Path.Combine(DataFolder, "terms.txt"), terms ?? File.ReadAllText(Path.Combine(shipped, "terms.txt")));
             File.WriteAllText(Path.Combine(DataFolder, "server.ini"), serverSettings ?? File.ReadAllText(Path.Combine(shipped, "server.ini")));
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
+            int port = FreePort();
             Server = new GlossaryServer.GlossaryServer(port, DataFolder);
             Server.Start();
             Settings.Instance.ServerName = "http://localhost";
             Settings.Instance.Port = port.ToString();
             Settings.Instance.UserName = "alice";
             Settings.Instance.Password = "wonderland";
+        }
+
+        protected static int FreePort()
+        {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            return port;
         }
 
         public override void Dispose()

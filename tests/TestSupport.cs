@@ -34,6 +34,8 @@ namespace BusinessGlossaryAnywhere.Tests
             foreach (Form form in new System.Collections.ArrayList(Application.OpenForms))
                 ((Form)form).Dispose();
             InputCapture.Instance.EndCapture();
+            // Each test makes its own main window; the capture singleton forgets the last one.
+            typeof(InputCapture).GetField("OnInputCapture", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(InputCapture.Instance, null);
         }
 
         public static void Pump(int milliseconds = 100)

@@ -293,7 +293,7 @@ namespace Mono.WebKit
         public override string OuterHTML
         {
             get { return fNode.OuterHtml; }
-            set { fOwner.Browser.Show("about:blank", value); }
+            set { fOwner.Browser.Render(value); }
         }
     }
 

@@ -9,7 +9,6 @@ using System.IO;
 using System.Net;
 using System.Reflection;
 using System.Text;
-using System.Threading;
 using Mono.WebBrowser;
 using Mono.WebBrowser.DOM;
 
@@ -17,7 +16,8 @@ namespace Mono.WebKit
 {
     public class WebBrowser : IWebBrowser
     {
-        private IntPtr fHandle;
+        // The WinForms control that hosts the engine.
+        private System.Windows.Forms.Control fHost;
         private Document fDocument;
         private Navigation fNavigation;
 
@@ -29,7 +29,7 @@ namespace Mono.WebKit
 
         public bool Load(IntPtr handle, int width, int height)
         {
-            fHandle = handle;
+            fHost = System.Windows.Forms.Control.FromHandle(handle);
             return true;
         }
 
@@ -53,12 +53,15 @@ namespace Mono.WebKit
 
         public void Render(string html)
         {
-            Show("about:blank", html);
+            Render(html, "about:blank", "text/html");
         }
 
+        /// <summary>
+        /// Shows html as a new page, as setting WebBrowser.DocumentText does.
+        /// </summary>
         public void Render(string html, string uri, string contentType)
         {
-            Show(uri, html);
+            Later(delegate { LoadPage(uri, html); });
         }
 
         public void ExecuteScript(string script)
@@ -70,27 +73,38 @@ namespace Mono.WebKit
         /// Loads url as a page load does: LoadStarted (a cancel stops it), the page, LoadCommited,
         /// LoadFinished. Returns false when the load was cancelled.
         /// </summary>
-        internal bool LoadPage(string url)
+        internal bool LoadPage(string url, string html = null)
         {
             LoadStartedEventArgs started = new LoadStartedEventArgs(url, "");
             if (LoadStarted != null)
                 LoadStarted(this, started);
             if (started.Cancel)
                 return false;
-            Show(url, Fetch(url));
+            Show(url, html ?? Fetch(url));
             return true;
         }
 
         /// <summary>
         /// Makes html the document at url and raises the events of a finished load.
         /// </summary>
-        internal void Show(string url, string html)
+        private void Show(string url, string html)
         {
             fDocument = new Document(this, url, html);
             if (LoadCommited != null)
                 LoadCommited(this, new LoadCommitedEventArgs(url));
             if (LoadFinished != null)
                 LoadFinished(this, new LoadFinishedEventArgs(url));
+        }
+
+        /// <summary>
+        /// Runs action from the host control's message loop, after the caller has returned.
+        /// </summary>
+        internal void Later(System.Windows.Forms.MethodInvoker action)
+        {
+            if (fHost != null && fHost.IsHandleCreated)
+                fHost.BeginInvoke(action);
+            else
+                action();
         }
 
         private static string Fetch(string url)
@@ -132,14 +146,13 @@ namespace Mono.WebKit
         /// </summary>
         internal void RaiseHistoryChanged()
         {
-            System.Windows.Forms.Control host = System.Windows.Forms.Control.FromHandle(fHandle);
-            if (host == null)
+            if (fHost == null)
                 return;
             foreach (string name in new[] { "OnCanGoBackChanged", "OnCanGoForwardChanged" })
             {
-                MethodInfo method = host.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic);
+                MethodInfo method = fHost.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic);
                 if (method != null)
-                    method.Invoke(host, new object[] { EventArgs.Empty });
+                    method.Invoke(fHost, new object[] { EventArgs.Empty });
             }
         }
 
@@ -185,15 +198,6 @@ namespace Mono.WebKit
         public bool CanGoForward { get { return fCurrent < fHistory.Count - 1; } }
         public int HistoryCount { get { return fHistory.Count; } }
 
-        private void Later(SendOrPostCallback action)
-        {
-            SynchronizationContext context = SynchronizationContext.Current;
-            if (context != null)
-                context.Post(action, null);
-            else
-                action(null);
-        }
-
         public void Go(string url)
         {
             Uri uri;
@@ -201,7 +205,7 @@ namespace Mono.WebKit
             if (!Uri.TryCreate(url, UriKind.Absolute, out uri))
                 uri = new Uri(Path.GetFullPath(url));
             string address = uri.AbsoluteUri;
-            Later(delegate
+            fBrowser.Later(delegate
             {
                 if (!fBrowser.LoadPage(address))
                     return;
@@ -221,7 +225,7 @@ namespace Mono.WebKit
         {
             if (index < 0 || index >= fHistory.Count)
                 return false;
-            Later(delegate
+            fBrowser.Later(delegate
             {
                 if (fBrowser.LoadPage(fHistory[index]))
                 {
