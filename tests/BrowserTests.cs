@@ -122,7 +122,7 @@ namespace BusinessGlossaryAnywhere.Tests
         {
             Get<ToolStripMenuItem>(fMain, "gettingStartedToolStripMenuItem").PerformClick();
             Assert.True(PumpUntil(() => fBrowser.DocumentText.Contains("id=\"settings\"")));
-            Assert.Contains("\"userName\":\"alice\"", fBrowser.Document.GetElementById("settings").InnerText);
+            Assert.Contains("\"mouseCapture\":true", fBrowser.Document.GetElementById("settings").InnerText);
             Search("Customer");
 
             string oldServer = Settings.Instance.SearchUrl;
