@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Threading;
@@ -31,6 +32,9 @@ namespace BusinessGlossaryAnywhere.Tests
 
         public virtual void Dispose()
         {
+            foreach (System.Windows.Forms.Timer timer in fDialogTimers)
+                timer.Dispose();
+            fDialogTimers.Clear();
             foreach (Form form in new System.Collections.ArrayList(Application.OpenForms))
                 ((Form)form).Dispose();
             InputCapture.Instance.EndCapture();
@@ -89,20 +93,24 @@ namespace BusinessGlossaryAnywhere.Tests
             throw new MissingMethodException(target.GetType().Name, name);
         }
 
+        private static readonly List<System.Windows.Forms.Timer> fDialogTimers = new List<System.Windows.Forms.Timer>();
+
         /// <summary>
-        /// Runs action on the first modal dialog of type T once it is open (a modal dialog blocks
-        /// its caller, so the action runs from a timer inside the dialog's loop).
+        /// Runs action on the first open dialog of type T (and whose type is named name, when
+        /// given) once it shows: a modal dialog blocks its caller, so the action runs from a timer
+        /// inside the dialog's loop.
         /// </summary>
-        public static void WhenDialogOpens<T>(Action<T> action) where T : Form
+        public static void WhenDialogOpens<T>(Action<T> action, string name = null) where T : Form
         {
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            fDialogTimers.Add(timer);
             timer.Interval = 50;
             timer.Tick += delegate
             {
                 foreach (Form form in Application.OpenForms)
                 {
                     T dialog = form as T;
-                    if (dialog != null && dialog.Visible)
+                    if (dialog != null && dialog.Visible && (name == null || form.GetType().Name == name))
                     {
                         timer.Dispose();
                         action(dialog);
