@@ -37,7 +37,7 @@ namespace PopupPlatform
             Label label = new Label();
             label.Text = text;
             label.Location = new Point(12, top);
-            label.Size = new Size(this.ClientSize.Width - 24, 40);
+            label.Size = new Size(this.ClientSize.Width - 24, 30);
             this.Controls.Add(label);
             return label;
         }
