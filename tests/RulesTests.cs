@@ -178,10 +178,7 @@ namespace BusinessGlossaryAnywhere.Tests
         [Fact]
         public void SettingsDialogValidation()
         {
-            Settings.Instance.UILanguageCode = BidiUtils.getLocale(Settings.Instance.UILanguageCode);
-            SettingsDlg dialog = new SettingsDlg(delegate { }, delegate { });
-            Call(dialog, "InitControlValues");
-            Call(dialog, "ShowCurrentSettings");
+            SettingsDlg dialog = NewSettingsDialog();
             dialog.Show();
             Pump();
             TabControl tabs = Get<TabControl>(dialog, "pgcSettings");

@@ -10,11 +10,7 @@ namespace BusinessGlossaryAnywhere.Tests
         [Fact]
         public void SettingsDialogSavesAndANewLoadReadsThemBack()
         {
-            // frmMain_Load settles the language code before any dialog opens.
-            Settings.Instance.UILanguageCode = BidiUtils.getLocale(Settings.Instance.UILanguageCode);
-            SettingsDlg dialog = new SettingsDlg(delegate { }, delegate { });
-            Call(dialog, "InitControlValues");
-            Call(dialog, "ShowCurrentSettings");
+            SettingsDlg dialog = NewSettingsDialog();
             Get<TextBox>(dialog, "txtServerName").Text = "http://glossary.example";
             Get<TextBox>(dialog, "txtPort").Text = "8443";
             Get<TextBox>(dialog, "txtUserName").Text = "alice";

@@ -42,6 +42,19 @@ namespace BusinessGlossaryAnywhere.Tests
             typeof(InputCapture).GetField("OnInputCapture", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(InputCapture.Instance, null);
         }
 
+        /// <summary>
+        /// The settings dialog filled as ExecuteDialog fills it, not yet shown.
+        /// </summary>
+        public static SettingsDlg NewSettingsDialog()
+        {
+            // frmMain_Load settles the language code before any dialog opens.
+            Settings.Instance.UILanguageCode = BidiUtils.getLocale(Settings.Instance.UILanguageCode);
+            SettingsDlg dialog = new SettingsDlg(delegate { }, delegate { });
+            Call(dialog, "InitControlValues");
+            Call(dialog, "ShowCurrentSettings");
+            return dialog;
+        }
+
         public static void Pump(int milliseconds = 100)
         {
             DateTime until = DateTime.Now.AddMilliseconds(milliseconds);
