@@ -14,11 +14,8 @@ namespace PopupPlatform.Win32
         public const int HT_CAPTION = 0x2;
         public const int WM_HOTKEY = 0x0312;
         public const int WM_LBUTTONDOWN = 0x0201;
-        public const int WM_LBUTTONUP = 0x0202;
         public const int WM_RBUTTONDOWN = 0x0204;
-        public const int WM_RBUTTONUP = 0x0205;
         public const int WM_MBUTTONDOWN = 0x0207;
-        public const int WM_MBUTTONUP = 0x0208;
         public const int WH_MOUSE_LL = 14;
         public const int VK_SHIFT = 0x10;
         public const int VK_CONTROL = 0x11;
