@@ -46,7 +46,7 @@ namespace BusinessGlossaryAnywhere.Tests
 
             Button pin = Get<Button>(main, "btnPinning");
             bool topMost = main.TopMost;
-            pin.PerformClick();
+            ClickWithTheMouse(pin);
             Assert.Equal(!topMost, main.TopMost);
             pin.PerformClick();
             Assert.Equal(topMost, main.TopMost);

@@ -106,6 +106,21 @@ namespace BusinessGlossaryAnywhere.Tests
             throw new MissingMethodException(target.GetType().Name, name);
         }
 
+        /// <summary>
+        /// A left click as the mouse delivers it: button down, then button up, through the
+        /// control's own message handling.
+        /// </summary>
+        public static void ClickWithTheMouse(Control control)
+        {
+            const int WM_LBUTTONDOWN = 0x201, WM_LBUTTONUP = 0x202, MK_LBUTTON = 1;
+            IntPtr middle = new IntPtr((control.Height / 2 << 16) | control.Width / 2);
+            foreach (int msg in new[] { WM_LBUTTONDOWN, WM_LBUTTONUP })
+            {
+                Message message = Message.Create(control.Handle, msg, new IntPtr(msg == WM_LBUTTONDOWN ? MK_LBUTTON : 0), middle);
+                typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { message });
+            }
+        }
+
         private static readonly List<System.Windows.Forms.Timer> fDialogTimers = new List<System.Windows.Forms.Timer>();
 
         /// <summary>

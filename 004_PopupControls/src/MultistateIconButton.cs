@@ -471,13 +471,14 @@ namespace PopupControls
 
     protected override void OnMouseUp(MouseEventArgs e)
     {
+      // The base raises Click only while the button still holds the mouse capture.
+      base.OnMouseUp(e);
       if (e.Button == MouseButtons.Left)
       {
         // Release the mouse if we have it
         Capture = false;
         Invalidate();
       }
-      base.OnMouseUp(e);
     }
 
     protected override void OnEnabledChanged(EventArgs e)
