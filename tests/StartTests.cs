@@ -73,10 +73,13 @@ namespace BusinessGlossaryAnywhere.Tests
         public void ExitFromTheMenuEndsTheProgram()
         {
             frmMain main = StartMain();
+            Settings.Instance.ShowWelcomeScreen = true;
+            Program.ShowWelcomeScreen();
             Get<ToolStripMenuItem>(main, "exitToolStripMenuItem").PerformClick();
+            // The welcome screen's fade-out does not hold the exit up.
+            Assert.Empty(Application.OpenForms);
             Pump();
             Assert.False(InputCapture.Instance.Capturing);
-            Assert.DoesNotContain(main, System.Linq.Enumerable.Cast<Form>(Application.OpenForms));
         }
     }
 }

@@ -171,6 +171,12 @@ namespace PopupPlatform {
 			InputCapture lInputCapture = InputCapture.Instance;
             lInputCapture.EndCapture();
             PopupNetUtils.LogoutWebbrowserSession(this.webBrowser1);
+            // Disposed here, the tray icons are hidden while the desktop connection is still open.
+            this.notifyIconEnabled.Dispose();
+            this.notifyIconDisabled.Dispose();
+            // A fading window cancels its first close, and with it the whole exit.
+            foreach (Form form in Application.OpenForms)
+                if (form is FadeInOutWindow) ((FadeInOutWindow)form).UseFadeInOut = false;
 
             Application.Exit();
 			this.fExitFromMenu = false;
