@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using BGAutoComplete;
 using PopupControls;
@@ -47,6 +48,17 @@ namespace BusinessGlossaryAnywhere.Tests
             Assert.True(Searches[4].Matches("net", "NET", cabinet));
             Assert.Equal("Cabinet |*Net|", Parts(cabinet));
             Assert.Null(Bold(4, "Net Income", "net"));
+        }
+
+        [Fact]
+        public void ASuggestionRowCountsTheSpaceThatEndsAPart()
+        {
+            // "Operating |*Net| Income": the bold match is drawn where the plain part, space included, ends.
+            MethodInfo partWidth = typeof(AutoCompleteTextBox).GetNestedType("AutoCompletePopup", BindingFlags.NonPublic).GetMethod("PartWidth", BindingFlags.Static | BindingFlags.NonPublic);
+            using (Bitmap bitmap = new Bitmap(1, 1))
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+            using (Font font = new Font(FontFamily.GenericSansSerif, 8.25f))
+                Assert.True((int)partWidth.Invoke(null, new object[] { graphics, "Operating ", font }) > (int)partWidth.Invoke(null, new object[] { graphics, "Operating", font }));
         }
 
         [Fact]

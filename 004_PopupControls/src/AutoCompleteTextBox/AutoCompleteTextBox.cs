@@ -402,6 +402,16 @@ namespace PopupControls.AutoCompleteTextBox
             }
 
             /// <summary>
+            /// The width of a part, the spaces at its end included: some renderers leave trailing
+            /// spaces out, so the part is measured with a mark after it, less the mark.
+            /// </summary>
+            private static int PartWidth(IDeviceContext graphics, string text, Font font)
+            {
+                const TextFormatFlags flags = TextFormatFlags.NoPadding | TextFormatFlags.NoPrefix;
+                return TextRenderer.MeasureText(graphics, text + "|", font, Size.Empty, flags).Width - TextRenderer.MeasureText(graphics, "|", font, Size.Empty, flags).Width;
+            }
+
+            /// <summary>
             /// Draws one match, part by part, each with its own colour and font style; a
             /// right-to-left box draws the row against its right edge.
             /// </summary>
@@ -424,15 +434,11 @@ namespace PopupControls.AutoCompleteTextBox
                 List<Font> fonts = new List<Font>();
                 List<int> widths = new List<int>();
                 int total = 0;
-                List<string> texts = new List<string>();
                 foreach (AutoCompleteElementTextPart part in parts)
                 {
-                    // Spaces at the ends of a part would be dropped by the measuring.
-                    string text = part.text.Replace(' ', '\u00A0');
-                    texts.Add(text);
                     FontStyle style = (part.bold ? FontStyle.Bold : 0) | (part.italic ? FontStyle.Italic : 0) | (part.underline ? FontStyle.Underline : 0);
                     Font font = new Font(e.Font.FontFamily, part.textSize > 0 ? part.textSize : e.Font.Size, style);
-                    int width = TextRenderer.MeasureText(e.Graphics, text, font, Size.Empty, TextFormatFlags.NoPadding | TextFormatFlags.NoPrefix).Width;
+                    int width = PartWidth(e.Graphics, part.text, font);
                     fonts.Add(font);
                     widths.Add(width);
                     total += width;
@@ -441,7 +447,7 @@ namespace PopupControls.AutoCompleteTextBox
                 for (int i = 0; i < parts.Count; i++)
                 {
                     Color color = selected ? SystemColors.HighlightText : parts[i].textColor;
-                    TextRenderer.DrawText(e.Graphics, texts[i], fonts[i], new Point(x, e.Bounds.Top + 2), color, TextFormatFlags.NoPadding | TextFormatFlags.NoPrefix);
+                    TextRenderer.DrawText(e.Graphics, parts[i].text, fonts[i], new Point(x, e.Bounds.Top + 2), color, TextFormatFlags.NoPadding | TextFormatFlags.NoPrefix);
                     x += widths[i];
                     fonts[i].Dispose();
                 }
