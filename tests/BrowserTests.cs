@@ -73,6 +73,19 @@ namespace BusinessGlossaryAnywhere.Tests
         }
 
         [Fact]
+        public void OnlyAGlossaryLinkOpensInTheExternalBrowserAtItsFullAddress()
+        {
+            Restore();
+            Search("Net Sales");
+            ISearchCreator creator = Get<ISearchCreator>(fMain, "fPopupSearchCreator");
+            HtmlElement link = fBrowser.Document.GetElementsByTagName("A")[0];
+            Assert.True(creator.AllowLinkInExternalBrowser(link));
+            Assert.Equal("http://localhost:" + Settings.Instance.Port + "/bg/term?id=1", creator.GetFullContextUrl(link.GetAttribute("href")));
+            link.SetAttribute("href", "http://elsewhere.example/bg/term?id=1");
+            Assert.False(creator.AllowLinkInExternalBrowser(link));
+        }
+
+        [Fact]
         public void BackAndForwardTakeTheTermFromThePageAddress()
         {
             Restore();
