@@ -56,11 +56,11 @@ namespace BusinessGlossaryAnywhere
                     {
                         // The settings value is wrapped in quotes so that spaces keep it one
                         // argument.
-                        Process.Start(appLocation + "\\BusinessGlossaryAnywhere.exe", "DefaultConfigSettings=\"" + defaultConfigSettings + "\"");
+                        Process.Start(Path.Combine(appLocation, "BusinessGlossaryAnywhere.exe"), "DefaultConfigSettings=\"" + defaultConfigSettings + "\"");
                     }
                     else
                     {
-                        Process.Start(appLocation + "\\BusinessGlossaryAnywhere.exe");
+                        Process.Start(Path.Combine(appLocation, "BusinessGlossaryAnywhere.exe"));
                     }
                 }
             }
