@@ -171,7 +171,9 @@ namespace PopupPlatform {
 			InputCapture lInputCapture = InputCapture.Instance;
             lInputCapture.EndCapture();
             PopupNetUtils.LogoutWebbrowserSession(this.webBrowser1);
-            // Disposed here, the tray icons are hidden while the desktop connection is still open.
+            // Hidden and disposed here, while the desktop connection is still open, the tray icons
+            // are not left to a finalizer; hidden first, FormClosed finds nothing left to hide.
+            this.HideTrayIcons();
             this.notifyIconEnabled.Dispose();
             this.notifyIconDisabled.Dispose();
             // A fading window cancels its first close, and with it the whole exit.
