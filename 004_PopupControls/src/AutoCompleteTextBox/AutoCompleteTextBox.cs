@@ -384,6 +384,7 @@ namespace PopupControls.AutoCompleteTextBox
                 if (!Visible)
                 {
                     Show(fOwner.FindForm());
+                    fOwner.FindForm().Activate();
                     fOwner.Focus();
                 }
             }
