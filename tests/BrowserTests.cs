@@ -164,11 +164,23 @@ namespace BusinessGlossaryAnywhere.Tests
         public void WelcomeScreenFillsItsTextsAndSavesTheShowSetting()
         {
             Settings.Instance.ShowWelcomeScreen = true;
-            frmWelcome welcome = Program.ShowWelcomeScreen();
+            // Started from another folder, as from a shortcut, the program still finds its page.
+            string folder = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = System.IO.Path.GetTempPath();
+            frmWelcome welcome;
+            try
+            {
+                welcome = Program.ShowWelcomeScreen();
+            }
+            finally
+            {
+                Environment.CurrentDirectory = folder;
+            }
             WebBrowser browser = Get<WebBrowser>(welcome, "webBrowser1");
             string title = String.Format(AppStrings.WelcomeTitle, AppSettings.Instance.ApplicationName);
             Assert.True(PumpUntil(() => browser.DocumentText.Contains(title)));
             Assert.Contains("Ctrl+F8", browser.DocumentText);
+            Assert.Contains("hold Ctrl and click the left mouse button on it; for several words, drag with the left mouse button over them.", browser.DocumentText);
             browser.Document.GetElementById("chkShowWelcome").RaiseEvent("onclick");
             browser.Document.GetElementById("btnOk").RaiseEvent("onclick");
             Assert.True(PumpUntil(() => !welcome.Visible));

@@ -185,6 +185,15 @@ namespace BusinessGlossaryAnywhere.Tests
             window.Close();
             Assert.True(window.Visible);
             Assert.True(PumpUntil(() => !window.Visible));
+
+            // Fading switched on after the window opened without it.
+            window = new FadeInOutWindow();
+            window.UseFadeInOut = false;
+            window.Show();
+            window.UseFadeInOut = true;
+            window.Close();
+            Assert.True(window.Visible);
+            Assert.True(PumpUntil(() => !window.Visible));
         }
 
         [Fact]
@@ -205,9 +214,18 @@ namespace BusinessGlossaryAnywhere.Tests
             ComboBox modifiers = Get<ComboBox>(dialog, "cmbClipboardCapture");
             KeyboardKeyTextBox key = Get<KeyboardKeyTextBox>(dialog, "txtClipboardKey");
             key.SelectedKeyCode = Keys.A;
+            // "None" chosen with the keyboard, before any click, goes back to Alt.
+            modifiers.SelectedIndex = 0;
+            Assert.Equal((int)Settings.FSMODIFIERS.Alt, ((ComboItem)modifiers.SelectedItem).Data);
+            modifiers.SelectedIndex = 2;
             Call(dialog, "comboBox_Click", modifiers, EventArgs.Empty);
             modifiers.SelectedIndex = 0;
             Assert.Equal((int)Settings.FSMODIFIERS.Control, ((ComboItem)modifiers.SelectedItem).Data);
+
+            // Filling the dialog is no change of the server; an edit is.
+            Assert.False(dialog.ServerConfigWasChanged);
+            Get<TextBox>(dialog, "txtPort").Text = "8443";
+            Assert.True(dialog.ServerConfigWasChanged);
         }
     }
 }

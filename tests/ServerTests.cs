@@ -89,6 +89,15 @@ namespace BusinessGlossaryAnywhere.Tests
             Assert.False(search.DisablePopup);
             Assert.True(PumpUntil(() => search.ItemsCache.Items.Count == 12));
 
+            // A secure connection that fails is the HTTPS message, not bad credentials.
+            Settings.Instance.ServerName = "https://localhost";
+            string title = null;
+            WhenDialogOpens<Form>(box => { title = box.Text; box.Close(); }, "MessageBoxForm");
+            Call(main, "CheckServerConnection");
+            Assert.Equal(AppStrings.ErrorHttpsConfigurationTitle, title);
+            Assert.False(Get<bool>(main, "fInvalidUserPassword"));
+
+            Settings.Instance.ServerName = "http://localhost";
             Settings.Instance.Password = "wrong";
             Call(main, "CheckServerConnection");
             Assert.True(Get<bool>(main, "fInvalidUserPassword"));

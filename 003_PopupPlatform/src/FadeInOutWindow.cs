@@ -14,6 +14,9 @@ namespace PopupPlatform
         /// </summary>
         public FadeInOutWindow()
         {
+            // Set up the timer; a fade-out may start even when the form did not fade in.
+            tmrFade.Tick += new EventHandler(tmrFade_Tick);
+            tmrFade.Interval = FADE_TIMER_INTERVAL;
         }
 
         protected override void OnLoad(EventArgs e)
@@ -25,9 +28,6 @@ namespace PopupPlatform
                 // Starts just above zero so the form is effectively invisible at first show; at
                 // 0.1 per tick it reaches full opacity in about 10 ticks.
                 Opacity = 0.01;
-                // Set up the timer
-                tmrFade.Tick += new EventHandler(tmrFade_Tick);
-                tmrFade.Interval = FADE_TIMER_INTERVAL;
                 tmrFade.Start();
             }
         }

@@ -42,6 +42,9 @@ namespace PopupPlatform
 			//
 			// Prepare the custom window shape making each portion of the region resized-able
 			//
+			if (fFormShape != null)
+				DisposePaths(fFormShape.Shape, fFormShape.TopResizeArea, fFormShape.LeftResizeArea, fFormShape.BottomResizeArea, fFormShape.RightResizeArea,
+					fFormShape.TopLeftResizeArea, fFormShape.TopRightResizeArea, fFormShape.BottomLeftResizeArea, fFormShape.BottomRightResizeArea);
 			fFormShape = new FormShapeInfo();
 
 			//
@@ -188,9 +191,8 @@ namespace PopupPlatform
 				//
 				// Just draw a black outline
 				//
-				Pen myPen = new Pen(Color.Black, BORDER_WIDTH);
-
-				e.Graphics.DrawPath(myPen, fFormShape.Shape);
+				using (Pen myPen = new Pen(Color.Black, BORDER_WIDTH))
+					e.Graphics.DrawPath(myPen, fFormShape.Shape);
 			}
 		}
 

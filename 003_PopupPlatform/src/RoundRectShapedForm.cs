@@ -66,6 +66,9 @@ namespace PopupPlatform
         {
             // The shape is rebuilt from scratch each time, so all paths here describe the current
             // Width and Height only.
+            if (fFormShape != null)
+                DisposePaths(fFormShape.Shape, fFormShape.TopResizeArea, fFormShape.LeftResizeArea, fFormShape.BottomResizeArea, fFormShape.RightResizeArea,
+                    fFormShape.TopLeftResizeArea, fFormShape.TopRightResizeArea, fFormShape.BottomLeftResizeArea, fFormShape.BottomRightResizeArea);
             fFormShape = new FormShapeInfo();
 
             // Form left offset.
@@ -189,11 +192,12 @@ namespace PopupPlatform
             if (fFormShape != null && fFormShape.Shape != null)
             {
                 // Black form border pen.
-                Pen borderPen = new Pen(Color.Black, 2.0f);
-
-                // Draw form border.
-                e.Graphics.SmoothingMode = SmoothingMode.None;
-                e.Graphics.DrawPath(borderPen, fFormShape.Shape);                                   
+                using (Pen borderPen = new Pen(Color.Black, 2.0f))
+                {
+                    // Draw form border.
+                    e.Graphics.SmoothingMode = SmoothingMode.None;
+                    e.Graphics.DrawPath(borderPen, fFormShape.Shape);
+                }
             }
            
         }

@@ -769,11 +769,12 @@ namespace PopupPlatform
             }
 
             // A change from the combo (showWarning) goes back to the value recorded in
-            // comboBox_Click. A change from the key box falls back to 1 (Alt).
+            // comboBox_Click, or to 1 (Alt) before any click. A change from the key box falls
+            // back to 1 (Alt).
             fValidatingModifiers = true;
             if (showWarning)
             {
-              SetComboBoxSelItem(cmb, (int)fPreviousSelectedValue);
+              SetComboBoxSelItem(cmb, fPreviousSelectedValue ?? 1);
             }
             else
             {
@@ -883,6 +884,8 @@ namespace PopupPlatform
       txtPort.Text = Settings.Instance.Port;
       txtUserName.Text = Settings.Instance.UserName;
       txtPassword.Text = Settings.Instance.Password;
+      // Filling the boxes raised TextChanged; only the user's edits count as a change.
+      fServerConfigWasChanged = false;
 
       chkShowWelcome.Checked = Settings.Instance.ShowWelcomeScreen;
 
@@ -938,7 +941,10 @@ namespace PopupPlatform
       Settings.Instance.UserName = txtUserName.Text;
       Settings.Instance.Password = txtPassword.Text;
 
-      Settings.Instance.UILanguageCode = (string)GetComboSelItem(cmbLanguages);
+      // With no language selected the stored code stays.
+      Settings.Instance.UILanguageCode = GetComboSelItem(cmbLanguages) as string ?? Settings.Instance.UILanguageCode;
+
+      Settings.Instance.EnableDesktopSSO = chkEnableDesktopSSO.Checked;
 
       Settings.Instance.ShowWelcomeScreen = chkShowWelcome.Checked;
 
@@ -1222,8 +1228,8 @@ namespace PopupPlatform
     /// </summary>
     private void chkEnableDesktopSSO_CheckedChanged(object sender, EventArgs e)
     {
-      Settings.Instance.EnableDesktopSSO = chkEnableDesktopSSO.Checked;
-      UpdateUserCredentialsDisplay();
+      // Kept in Settings by ApplySettings, so Cancel leaves the setting as it was.
+      grpUserCredentials.Visible = !chkEnableDesktopSSO.Checked;
     }
   }
 }

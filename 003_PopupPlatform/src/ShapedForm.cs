@@ -45,6 +45,18 @@ namespace PopupPlatform
 		}
 
 		//
+		// Free the paths of a shape that a new one replaces; the window region holds its own copy
+		//
+		protected static void DisposePaths(params GraphicsPath[] paths)
+		{
+			foreach (GraphicsPath path in paths)
+			{
+				if (path != null)
+					path.Dispose();
+			}
+		}
+
+		//
 		// Different states to be used in resizing a window on a particular edge or corner
 		//
 		protected enum MouseBorderPos
@@ -241,10 +253,11 @@ namespace PopupPlatform
 				//
 				this.Location = NewLocation;
 			}
-			else if (fMousePosState != MouseBorderPos.peNone)
+			else
 			{
 				//
-				// Called while resizing a window
+				// Called while resizing a window, or with peNone to set the cursor for the border
+				// under it
 				//
 				int deltaX = Control.MousePosition.X - fMouseDownX;
 				int deltaY = Control.MousePosition.Y - fMouseDownY;

@@ -63,7 +63,6 @@ namespace PopupPlatform {
 
 		// hide status progress control
         private bool fHideProgressStatus = false;
-        private bool firstNav = true;
 		
 		private LoadSearchValuesEvent fOnLoadSearchValues;
         private string fRightClickItemUrl = string.Empty;
@@ -413,12 +412,11 @@ namespace PopupPlatform {
                         ShowErrorScr();
                     }
 				}
-                // The document mouse handler is attached only once, on the first completed page
-                // that is not an error page.
-                if (this.firstNav) {
-					this.webBrowser1.Document.MouseDown += WebDocumentMouseDown;
-					this.firstNav = false;
-                }
+                // Each page has a document of its own, so the document mouse handler is attached
+                // on every completed page that is not an error page; removed first, it is never
+                // attached twice to one document.
+                this.webBrowser1.Document.MouseDown -= WebDocumentMouseDown;
+                this.webBrowser1.Document.MouseDown += WebDocumentMouseDown;
 			}
             DynamicHtmlUtils.RenderHtml(webBrowser1.Document, null);
             if ((this.postNavigateAction != null) && (!errorHappened))
@@ -766,6 +764,7 @@ namespace PopupPlatform {
 
 		private void DisableCapture()
 		{		    
+            this.DisableTrayIcon();
             InputCapture.Instance.EndCapture();		
 		}
 
@@ -945,8 +944,9 @@ namespace PopupPlatform {
                 String serverDetailsResponse = null;
                 try
                 {
-                    // The request has a 7000 ms timeout. Any failure here, not only bad
-                    // credentials, marks the user or password invalid and disables suggestions.
+                    // The request has a 7000 ms timeout. Any failure here but a failed secure
+                    // connection marks the user or password invalid and disables suggestions, not
+                    // only bad credentials.
                     serverDetailsResponse = PopupNetUtils.MakeServiceRequest("com.ibm.is.bg.services.BGAResource", "retrieveBuildInformation", new String[] { }, 7000);
                 }
                 catch (System.Security.Authentication.InvalidCredentialException)
@@ -954,6 +954,11 @@ namespace PopupPlatform {
                     setInvalidUserOrPassword();
                     DebugOut.WriteToLog(TraceLevel.Error, "Error getting server information: BG User or Password are invalid.");
                     return;
+                }
+                catch (System.Security.Authentication.AuthenticationException)
+                {
+                    // Shown by the HTTPS configuration message below.
+                    throw;
                 }
                 catch (Exception e)
                 {
@@ -992,8 +997,8 @@ namespace PopupPlatform {
                 {
                     if (value != String.Empty)
                     {
-                        // Boolean.Parse throws on anything but "true" or "false". The bare catch
-                        // below swallows that, and the auto-suggest step is then skipped.
+                        // Boolean.Parse throws on anything but "true" or "false". The catch
+                        // below logs that, and the auto-suggest step is then skipped.
                         Settings.Instance.IsBasicUser = Boolean.Parse(value);
                     }
                 }
@@ -1025,13 +1030,14 @@ namespace PopupPlatform {
                     fHttpsMessageShown = false;
                 }
             }            
-            catch
+            catch (Exception e)
             {
+                DebugOut.WriteToLog(e);
             }
             finally
             {
                 // The flag is always cleared here, including after the early returns on a failed
-                // request and after any swallowed exception.
+                // request and after any logged exception.
                 object buildCheckingLockObject;
                 System.Threading.Monitor.Enter(buildCheckingLockObject = this.fBuildCheckingLock);
                 try

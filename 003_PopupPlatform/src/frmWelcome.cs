@@ -9,7 +9,7 @@ namespace PopupPlatform
 {
     public partial class frmWelcome : FadeInOutWindow
     {
-        String fWelcomePagePath = Environment.CurrentDirectory + Path.DirectorySeparatorChar + "welcome.html";
+        String fWelcomePagePath = Application.StartupPath + Path.DirectorySeparatorChar + "welcome.html";
         HtmlElement fChkShowWelcome = null;
 
         public frmWelcome()
@@ -117,8 +117,8 @@ namespace PopupPlatform
                     // Assumes at least three img elements, in page order.
                     HtmlElementCollection imgs = this.webBrowser1.Document.GetElementsByTagName("img");
                     imgs[0].SetAttribute("src", "longNameWelcome_rtl.gif");
-                    imgs[0].SetAttribute("display", "none");
-                    imgs[1].SetAttribute("display", "inline");
+                    imgs[0].Style = "display:none";
+                    imgs[1].Style = "display:inline";
                     imgs[2].Style = "float:left;";
 
                     HtmlElement bottom = this.webBrowser1.Document.GetElementById("bottom");
