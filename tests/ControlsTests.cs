@@ -51,8 +51,9 @@ namespace BusinessGlossaryAnywhere.Tests
 
             box.SelectedModifiers = 0;
             box.SelectedKey = 0;
-            Assert.Equal(HotkeyTextBox.DEFAULT_MODIFIER, box.SelectedModifiers);
+            Assert.Equal(box.CtrlKeyMask, box.SelectedModifiers);
             Assert.Equal((int)HotkeyTextBox.DEFAULT_KEY, box.SelectedKey);
+            Assert.Equal("Ctrl + A", box.Text);
         }
 
         [Fact]

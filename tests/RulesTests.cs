@@ -124,8 +124,15 @@ namespace BusinessGlossaryAnywhere.Tests
             BGAutoCompleteElement item = new BGAutoCompleteElement("\u05E9\u05DC\u05D5\u05DD 100 \u05E2\u05D5\u05DC\u05DD!^ABC");
             item.SetMatch(BGAutoCompleteElement.MatchField.mfTermName, -1, -1);
             AutoComplemeteElementRightToLeftFix.FixVisualRightToLeft(item);
-            // Read right to left, the three words of the name keep their order; the number stays whole.
-            Assert.Equal("*\u05E2\u05D5\u05DC\u05DD|*100 |*\u05E9\u05DC\u05D5\u05DD |  ABC", Parts(item));
+            // Read right to left, the three words of the name keep their order, a space apart; the
+            // number stays whole.
+            Assert.Equal("*\u05E2\u05D5\u05DC\u05DD|* |*100 |*\u05E9\u05DC\u05D5\u05DD|  ABC", Parts(item));
+
+            // A Latin word after a right-to-left one stays after it.
+            item = new BGAutoCompleteElement("\u05E9\u05DC\u05D5\u05DD abc.");
+            item.SetMatch(BGAutoCompleteElement.MatchField.mfTermName, -1, -1);
+            AutoComplemeteElementRightToLeftFix.FixVisualRightToLeft(item);
+            Assert.Equal("* |*\u05E9\u05DC\u05D5\u05DD|*abc.", Parts(item));
         }
 
         [Fact]

@@ -70,6 +70,13 @@ namespace PopupControls
     {
       fInvalidKeyToolTip.Active = false;
     }
+
+    protected override void Dispose(bool disposing)
+    {
+      if (disposing)
+        fInvalidKeyToolTip.Dispose();
+      base.Dispose(disposing);
+    }
     
     
     protected override void OnMouseDown(MouseEventArgs e)
@@ -98,8 +105,10 @@ namespace PopupControls
     {
       base.OnKeyPress(e);
       // Runs only for keys whose press was not suppressed in OnKeyDown, that is valid letters; it
-      // shows the typed character upper-cased.
-      this.Text = e.KeyChar.ToString().ToUpper();
+      // shows the typed character upper-cased. With Control held the character is a control code,
+      // and the letter OnKeyDown showed stays.
+      if (!Char.IsControl(e.KeyChar))
+        this.Text = e.KeyChar.ToString().ToUpper();
       this.SelectAll();
       e.Handled = true;
     }

@@ -63,7 +63,13 @@ namespace PopupControls
     public System.Drawing.Image ButtonImage
     {
       get { return fButtonImage; }
-      set { fButtonImage = value; }
+      set
+      {
+        // A grey copy of the old image is made again from the new one.
+        if (fImageDisabled != null && fImageDisabled == fGreyImage)
+          fImageDisabled = null;
+        fButtonImage = value;
+      }
     }
 
     [
@@ -187,7 +193,8 @@ namespace PopupControls
           else if (image != null)
           {
             // monochrome the image
-            ImageDisabled = ConvertToGrayscale(new Bitmap(image));
+            using (Bitmap copy = new Bitmap(image))
+              ImageDisabled = fGreyImage = ConvertToGrayscale(copy);
           }
           break;
       }
@@ -512,6 +519,8 @@ namespace PopupControls
     Image fImagePressed;
     Image fImageMouseHover;
     Image fImageDisabled;
+    // The grey copy of ButtonImage made for ImageDisabled, if any.
+    Image fGreyImage;
     Image fButtonImage;
     bool fStretchImage;
     BtnState fBtnState = BtnState.Normal;

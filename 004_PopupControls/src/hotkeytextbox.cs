@@ -12,8 +12,7 @@ namespace PopupControls
         public const string CTRL_KEY_DESC = "Ctrl";
 
         /// <summary>
-        /// Equals Keys.Control, not fCtrlKeyMask, so a defaulted SelectedModifiers does not match
-        /// the mask bits used elsewhere.
+        /// Equals Keys.Control; a defaulted SelectedModifiers is the Ctrl key mask.
         /// </summary>
         public const int DEFAULT_MODIFIER = 131072;
         public const string DEFAULT_MODIFIER_DESC = CTRL_KEY_DESC;
@@ -135,8 +134,7 @@ namespace PopupControls
             // these are invalid key since currently users should
             // not be able to type command and win keys
             fInvalidKeys.Add( Keys.LWin, true );
-            // Left Windows is rejected with a hint, while right Windows is silently ignored.
-            fIgnoredKeys.Add( Keys.RWin, true );
+            fInvalidKeys.Add( Keys.RWin, true );
    
        }
 
@@ -173,12 +171,16 @@ namespace PopupControls
 
         private void ShowInvalidKeyToolTip()
         {
+            if ( !fShowInputHints )
+                return;
+
             if ( fIsFirstHint )
             {
                 fInvalidKeyToolTip.IsBalloon = true;
                 fInvalidKeyToolTip.ToolTipIcon = ToolTipIcon.Info;
                 fInvalidKeyToolTip.ToolTipTitle = ControlStrings.ToolTipInvalidKeyTitle;
                 fInvalidKeyToolTip.Show(ControlStrings.InvalidHotKey, this, this.Left, this.Height, 10 );
+                fIsFirstHint = false;
             }
 
             // Toggling Active off and on restarts the tooltip so repeated invalid keys show it
@@ -191,6 +193,13 @@ namespace PopupControls
         private void HideInvalidKeyToolTip()
         {
             fInvalidKeyToolTip.Active = false;
+        }
+
+        protected override void Dispose( bool disposing )
+        {
+            if ( disposing )
+                fInvalidKeyToolTip.Dispose();
+            base.Dispose( disposing );
         }
 
         protected override void OnKeyDown( KeyEventArgs e )
@@ -298,11 +307,12 @@ namespace PopupControls
 
             set
             {
-                // Zero becomes DEFAULT_MODIFIER when empty modifiers are not allowed; with one
-                // modifier only, priority is Ctrl, then Alt, then Shift, defaulting to Shift.
+                // Zero becomes the Ctrl mask (DEFAULT_MODIFIER_DESC) when empty modifiers are not
+                // allowed; with one modifier only, priority is Ctrl, then Alt, then Shift,
+                // defaulting to Shift.
                 if ( value == 0 && !fAllowEmptyModifiers )    // empty modifiers not allowed
                 { // set default modifier
-                    fSelectedModifiers = DEFAULT_MODIFIER;
+                    fSelectedModifiers = fCtrlKeyMask;
                 }
                 else
                 {

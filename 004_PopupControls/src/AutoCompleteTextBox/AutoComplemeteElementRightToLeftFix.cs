@@ -158,7 +158,9 @@ namespace PopupControls.AutoCompleteTextBox
                             
                             // After inserting the left piece at tpIx, the shortened part moves to
                             // tpIx+1 and the outer loop revisits it, so a part with several
-                            // direction changes is split repeatedly.
+                            // direction changes is split repeatedly. The direction found belongs
+                            // to the left piece, so the check below works on that piece.
+                            thisTextPart = firstPart;
                             break;
                         }
                     }
@@ -306,9 +308,8 @@ namespace PopupControls.AutoCompleteTextBox
                                 // if there is space at begining we will fix it by move it to the end
                                 bool isMoved = false;
                                 // Leading whitespace is rotated to the end; after Remove the next
-                                // space lands at index i and the loop moves past it, so "  x"
-                                // becomes " x " rather than "x  ".
-                                for ( int i = 0; i < text.Length && Char.IsWhiteSpace( text[i] ); i++ )
+                                // space lands at index i, so "  x" becomes "x  ".
+                                for ( int i = 0; i < text.Length && Char.IsWhiteSpace( text[i] ); )
                                 {
                                     isMoved = true;
                                     char whiteSpace = text[i];

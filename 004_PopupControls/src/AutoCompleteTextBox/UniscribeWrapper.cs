@@ -96,9 +96,9 @@ namespace PopupControls.AutoCompleteTextBox {
 			SCRIPT_CONTROL psControl = new SCRIPT_CONTROL();
 			//SCRIPT_STATE
 			SCRIPT_STATE psState = new SCRIPT_STATE();
-			// Each run takes one slot; if the text yields more runs than cMaxRunCount,
-			// ScriptItemize fails and the method returns null.
-			SCRIPT_ITEM[] pItems = new SCRIPT_ITEM[cMaxRunCount]; //is
+			// Each run takes one slot, plus one for the terminating item ScriptItemize adds; if the
+			// text yields more runs than cMaxRunCount, ScriptItemize fails and the method returns null.
+			SCRIPT_ITEM[] pItems = new SCRIPT_ITEM[cMaxRunCount + 1]; //is
 			int pcItems;
 			// Receives the visual-to-logical run order: output[k] is the logical run shown in
 			// visual position k.
@@ -111,7 +111,7 @@ namespace PopupControls.AutoCompleteTextBox {
 
 			//Calculate preliminary runs and levels
 			// https://msdn.microsoft.com/en-us/library/windows/desktop/dd375295%28v=vs.85%29.aspx
-			int hr = UniscribeWrapper.ScriptItemize(text, text.Length, pItems.Length, ref psControl, ref psState, ref pItems[0], out pcItems);
+			int hr = UniscribeWrapper.ScriptItemize(text, text.Length, cMaxRunCount, ref psControl, ref psState, ref pItems[0], out pcItems);
 
 			//Get proper visualization (reordering is NOT LINEAR)
 			if (hr == 0) {//Success=0, S_FALSE=1
