@@ -11,7 +11,8 @@ namespace PopupPlatform
     {
         #region Private Members
 
-        private Dictionary<string, string> fIniFileDictionary;      
+        // Empty until an ini file is read, so a save can create the first one.
+        private Dictionary<string, string> fIniFileDictionary = new Dictionary<string, string>();
         private string fConfigFile;
 
         #endregion

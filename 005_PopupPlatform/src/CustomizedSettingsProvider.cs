@@ -250,7 +250,17 @@ namespace PopupPlatform
             {
                 xdoc = new XmlDocument();
                 xdoc.Load(this.fSettingsFilePath);
-                Dictionary<string, string> encryptedValues = GetEncryptedValues();
+                Dictionary<string, string> encryptedValues;
+                try
+                {
+                    encryptedValues = GetEncryptedValues();
+                }
+                catch (Exception ex)
+                {
+                    // A damaged file loses only the values kept in it; the plain settings still load.
+                    DebugOut.WriteToLog(System.Diagnostics.TraceLevel.Warning, "Error reading settings from user.ext.config file. Details: " + ex.Message, this);
+                    encryptedValues = new Dictionary<string, string>();
+                }
                 foreach (SettingsPropertyValue pval in values)
                 {
                     //Only Load if its a UserScoped Section
