@@ -288,8 +288,9 @@ namespace BGAutoComplete
         /// </summary>
         public void SetMatch(BGAutoCompleteElement.MatchField matchField, int startIndex, int matchLen)
         {
-            // Clearing first keeps parts from an earlier match out of this layout.
+            // Clearing first keeps parts and the text of an earlier match out of this layout.
             ClearTextParts();
+            fMatchText = "";
 
             if(matchField == MatchField.mfTermName)
                 SetMatchText(TermName, startIndex, matchLen);

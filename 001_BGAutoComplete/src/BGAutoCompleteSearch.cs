@@ -149,7 +149,7 @@ namespace BGAutoComplete
 
             if(retVal)
             {
-                bgItem.SetMatch(BGAutoCompleteElement.MatchField.mfTermName, startPos, strUpper.Length);
+                bgItem.SetMatch(BGAutoCompleteElement.MatchField.mfTermName, startPos, str.TrimEnd('\u202C').Length);
                 return true;
             }
             else
