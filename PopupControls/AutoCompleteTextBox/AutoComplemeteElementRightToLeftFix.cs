@@ -291,10 +291,9 @@ namespace PopupControls.AutoCompleteTextBox
                         // hi 5/25 من به امروز , we reach "" again we don't have any non letter item
                         // before "" so we don't reverse it again then we reah عشنر , we
 
-                        int lastNonLetter = -1;
-                        // lastNonLetter marks the start and firstNonLetterAfterLastLetter the end
-                        // of the current run of non-letter parts, despite the names.
-                        int firstNonLetterAfterLastLetter = -1;
+                        // The start and the end of the current run of non-letter parts.
+                        int nonLetterRunStart = -1;
+                        int nonLetterRunEnd = -1;
 
                         for ( int tpIx2 = tpIx; tpIx2 <= sameGroupLastRightToLeftTextPartIx; tpIx2++ )
                         {
@@ -326,27 +325,27 @@ namespace PopupControls.AutoCompleteTextBox
                             // run.
                             if ( IsAllNonLetters( text ) )
                             {
-                                if ( lastNonLetter == -1 )
-                                    lastNonLetter = tpIx2;
-                                firstNonLetterAfterLastLetter = tpIx2;
+                                if ( nonLetterRunStart == -1 )
+                                    nonLetterRunStart = tpIx2;
+                                nonLetterRunEnd = tpIx2;
                             }
                             else
                             {
-                                if ( lastNonLetter != -1 )
+                                if ( nonLetterRunStart != -1 )
                                 {
-                                    if ( firstNonLetterAfterLastLetter > lastNonLetter )
+                                    if ( nonLetterRunEnd > nonLetterRunStart )
                                     {
-                                        textParts.Reverse( lastNonLetter, firstNonLetterAfterLastLetter - lastNonLetter + 1 );
+                                        textParts.Reverse( nonLetterRunStart, nonLetterRunEnd - nonLetterRunStart + 1 );
                                     }
-                                    lastNonLetter = firstNonLetterAfterLastLetter = -1;
+                                    nonLetterRunStart = nonLetterRunEnd = -1;
                                 }
                             }
                         }
 
                         // Flushes a non-letter run that reaches the end of the reversed range.
-                        if ( lastNonLetter != -1 && firstNonLetterAfterLastLetter > lastNonLetter )
+                        if ( nonLetterRunStart != -1 && nonLetterRunEnd > nonLetterRunStart )
                         {
-                            textParts.Reverse( lastNonLetter, firstNonLetterAfterLastLetter - lastNonLetter + 1 );
+                            textParts.Reverse( nonLetterRunStart, nonLetterRunEnd - nonLetterRunStart + 1 );
                         }
 
                        

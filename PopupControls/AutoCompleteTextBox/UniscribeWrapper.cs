@@ -104,7 +104,7 @@ namespace PopupControls.AutoCompleteTextBox {
 			// visual position k.
 			int[] output = new int[cMaxRunCount]; //if its too short and its actually RTL, it will fail
 			// Receives the logical-to-visual run order; it is filled but never read.
-			int[] pcOutChars = new int[cMaxRunCount];
+			int[] logicalToVisual = new int[cMaxRunCount];
 
 			//tell usp10 that its RTL (you pass this, because it has a weird algorithm to determine what is neutral)
 			psState.uBidiLevel = (byte)(isRtlString ? 1 : 0);
@@ -124,7 +124,7 @@ namespace PopupControls.AutoCompleteTextBox {
 				}
 				//Calculate visual order using a new library function
 				//pcItems is the .length of our output and pnBidiLevel
-				hr = UniscribeWrapper.ScriptLayout(pcItems, ref pbLevel[0], ref output[0], ref pcOutChars[0]);
+				hr = UniscribeWrapper.ScriptLayout(pcItems, ref pbLevel[0], ref output[0], ref logicalToVisual[0]);
 
 				// Holds, for each visual position, the logical character index drawn there.
 				int[] convertedTextMap = new int[text.Length];
