@@ -350,7 +350,7 @@ namespace BGAutoComplete
                 if(fCategoryName == "") 
                     fCategoryNameDesc = ""; 
                 else
-                    fCategoryNameDesc = "(" + fCategoryName + ")"; 
+                    fCategoryNameDesc = CATEGORY_START_STR + fCategoryName + CATEGORY_END_STR; 
             }
         }
 

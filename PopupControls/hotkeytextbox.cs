@@ -12,9 +12,9 @@ namespace PopupControls
         public const string CTRL_KEY_DESC = "Ctrl";
 
         /// <summary>
-        /// Equals Keys.Control; a defaulted SelectedModifiers is the Ctrl key mask.
+        /// A defaulted SelectedModifiers is the Ctrl key mask.
         /// </summary>
-        public const int DEFAULT_MODIFIER = 131072;
+        public const int DEFAULT_MODIFIER = (int)Keys.Control;
         public const string DEFAULT_MODIFIER_DESC = CTRL_KEY_DESC;
 
 

@@ -192,7 +192,7 @@ namespace PopupPlatform
             if (fFormShape != null && fFormShape.Shape != null)
             {
                 // Black form border pen.
-                using (Pen borderPen = new Pen(Color.Black, 2.0f))
+                using (Pen borderPen = new Pen(Color.Black, BORDER_WIDTH))
                 {
                     // Draw form border.
                     e.Graphics.SmoothingMode = SmoothingMode.None;

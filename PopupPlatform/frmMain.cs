@@ -1009,7 +1009,7 @@ namespace PopupPlatform {
                 {
                     DebugOut.WriteToLog(TraceLevel.Info, "Auto suggest is enabled");
                     this.txtSearch.DisablePopup = 
-                        (!Settings.Instance.SelectedSearchClasses.Contains("eclass:ASCLModel*BusinessTerm"));
+                        (!Settings.Instance.SelectedSearchClasses.Contains(BGConsts.BUSINESS_TERM_CLASS));
                     if (!this.txtSearch.DisablePopup)
                     {
                         this.txtSearch.RefreshItems();
