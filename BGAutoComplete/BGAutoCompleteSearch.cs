@@ -123,7 +123,6 @@ namespace BGAutoComplete
             // Loop through the word starts.
             int startPos, nameLen = bgItem.TermNameUpper.Length;
             bool retVal = false;
-            int count = 0;
             for( startPos = 0 ; startPos < nameLen && retVal == false; )
             {
                 // Look for the search string.
@@ -144,7 +143,6 @@ namespace BGAutoComplete
                 // overlapping later occurrences are still found.
                 if(!retVal)
                     startPos++;
-                count++;
             }
 
             if(retVal)

@@ -6,8 +6,8 @@ namespace PopupControls
         /// Both fields start as a boxed zero, so ToString gives "0" only until the constructor sets
         /// the item; null items give an empty string.
         /// </summary>
-        private object fData = (object)0;
-        private object fObjItem = (object)0;
+        private object fData = 0;
+        private object fObjItem = 0;
 
         public override string ToString()
         {

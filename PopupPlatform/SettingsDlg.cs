@@ -722,11 +722,11 @@ namespace PopupPlatform
     /// </summary>
     private object GetComboSelItem(ComboBox cmb)
     {
-      if ((PopupControls.ComboItem)cmb.SelectedItem != null)
+      if (cmb.SelectedItem != null)
       {
         return ((PopupControls.ComboItem)cmb.SelectedItem).Data;
       }
-      return (int)0;
+      return 0;
     }
 
     /// <summary>
@@ -742,7 +742,7 @@ namespace PopupPlatform
 
       // GetComboSelItem also returns 0 when nothing is selected, so an empty selection is treated
       // like "None".
-      if (GetComboSelItem(cmb).Equals((int)0))
+      if (GetComboSelItem(cmb).Equals(0))
       {
         try
         {
@@ -871,7 +871,7 @@ namespace PopupPlatform
     private void ShowCurrentSettings()
     {
       chkUseMouseCapture.Checked = Settings.Instance.MouseCapture;
-      SetComboBoxSelItem(cmbMouseButton, (int)Settings.Instance.MouseCaptureButton);
+      SetComboBoxSelItem(cmbMouseButton, Settings.Instance.MouseCaptureButton);
       SetComboBoxSelItem(cmbKeys, Settings.Instance.MouseCaptureModifiers);
       pictMouseDragColor.BackColor = Settings.Instance.MouseDraggingLineColor;
 

@@ -125,8 +125,7 @@ namespace PopupPlatform {
             this.webBrowser1.CanGoBackChanged += new EventHandler(webBrowser1_CanGoBackChanged);
             this.webBrowser1.CanGoForwardChanged += new EventHandler(webBrowser1_CanGoForwardChanged);
 
-            InputCapture lInputCapture = InputCapture.Instance;
-            lInputCapture.OnInputCapture += new InputCapture.InputCaptureEvent(OnInputCapture);
+            InputCapture.Instance.OnInputCapture += new InputCapture.InputCaptureEvent(OnInputCapture);
 			
 			txtSearch.SearchInterfaces.AddRange(autoCompleteIntf);
 			// Suggestions stay off until a server check confirms that auto-suggest is enabled.
@@ -167,8 +166,7 @@ namespace PopupPlatform {
 			// through instead of minimizing.
 			this.fExitFromMenu = true;
 			
-			InputCapture lInputCapture = InputCapture.Instance;
-            lInputCapture.EndCapture();
+			InputCapture.Instance.EndCapture();
             PopupNetUtils.LogoutWebbrowserSession(this.webBrowser1);
             // Hidden and disposed here, while the desktop connection is still open, the tray icons
             // are not left to a finalizer; hidden first, FormClosed finds nothing left to hide.
@@ -929,15 +927,9 @@ namespace PopupPlatform {
         {
             try
             {
-                object buildCheckingLockObject;
-                System.Threading.Monitor.Enter(buildCheckingLockObject = this.fBuildCheckingLock);
-                try
+                lock (this.fBuildCheckingLock)
                 {
                     this.fBuildChecking = true;
-                }
-                finally
-                {
-                    System.Threading.Monitor.Exit(buildCheckingLockObject);
                 }
                 this.txtSearch.DisablePopup = true;
                 CommonUtils.SetCurrentThreadUICulture();
@@ -1038,15 +1030,9 @@ namespace PopupPlatform {
             {
                 // The flag is always cleared here, including after the early returns on a failed
                 // request and after any logged exception.
-                object buildCheckingLockObject;
-                System.Threading.Monitor.Enter(buildCheckingLockObject = this.fBuildCheckingLock);
-                try
+                lock (this.fBuildCheckingLock)
                 {
                     this.fBuildChecking = false;
-                }
-                finally
-                {
-                    System.Threading.Monitor.Exit(buildCheckingLockObject);
                 }
             }
         }
@@ -1056,19 +1042,13 @@ namespace PopupPlatform {
 		/// </summary>
 		private void CheckServerConnection()
 		{
-            object buildCheckingLockObject;
-            System.Threading.Monitor.Enter(buildCheckingLockObject = this.fBuildCheckingLock);
-            try
+            lock (this.fBuildCheckingLock)
             {
                 if (this.fBuildChecking)
                 {
                     return;
                 }
                 this.fBuildChecking = true;
-            }
-            finally
-            {
-                System.Threading.Monitor.Exit(buildCheckingLockObject);
             }
             this.InternalCheckServerConnection();           
 		}
@@ -1215,7 +1195,7 @@ namespace PopupPlatform {
             }
             // The Tag must name a MouseBorderPos member, in any case. Any other text makes
             // Enum.Parse throw.
-            return (MouseBorderPos)System.Enum.Parse(typeof(MouseBorderPos), (string)sTag, true);
+            return (MouseBorderPos)System.Enum.Parse(typeof(MouseBorderPos), sTag, true);
         }
 
 		private void frmMain_DragOver(object sender, DragEventArgs e)
