@@ -12,12 +12,13 @@ namespace PopupPlatform
         public bool VerifyModules(bool showMessage)
         {
             Assembly platform = typeof(ModulesVersionVertification).Assembly;
-            Version version = platform.GetName().Version;
+            AssemblyName platformName = platform.GetName();
+            Version version = platformName.Version;
             foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
             {
                 foreach (AssemblyName reference in assembly.GetReferencedAssemblies())
                 {
-                    if (reference.Name == platform.GetName().Name &&
+                    if (reference.Name == platformName.Name &&
                         (reference.Version != version || assembly.GetName().Version != version))
                     {
                         DebugOut.WriteToLog(System.Diagnostics.TraceLevel.Error, "Module version mismatch: " + assembly.FullName);
