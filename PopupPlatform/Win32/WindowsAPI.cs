@@ -101,7 +101,7 @@ namespace PopupPlatform.Win32
         /// </summary>
         public static string GetTopLevelClassName(IntPtr hWnd)
         {
-            IntPtr parent = hWnd;
+            IntPtr parent;
             while ((parent = GetParent(hWnd)) != IntPtr.Zero)
             {
                 hWnd = parent;
